@@ -1,4 +1,5 @@
 using UnityEngine;
+using UVs.Enums;
 using System;
 using System.Collections.Generic;
 using DatabaseExporter;

@@ -1,6 +1,7 @@
 using System;
 using AutoGenerator;
 using UnityEngine;
+using UVs.Enums;
 
 /// <summary>
 /// Main menu view: browses weapons one at a time, upgrades or unlocks the shown weapon, and opens
@@ -164,14 +165,14 @@ public class ViewMain : ViewBase
     {
         switch (quality)
         {
-            case WeaponQuality.B:
+            case AutoGenerator.WeaponQuality.B:
                 return "SpriteB";
-            case WeaponQuality.A:
+            case AutoGenerator.WeaponQuality.A:
                 return "SpriteA";
-            case WeaponQuality.S:
+            case AutoGenerator.WeaponQuality.S:
                 return "SpriteS";
-            case WeaponQuality.God:
-            case WeaponQuality.Final:
+            case AutoGenerator.WeaponQuality.God:
+            case AutoGenerator.WeaponQuality.Final:
                 return "SpriteGod";
             default:
                 throw new ArgumentOutOfRangeException("quality");

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UVs.Enums;
 using System.Collections;
 using System.Collections.Generic;
 
@@ -23,7 +24,7 @@ public class ViewMissionFailed : ViewBase
 
     public void OnCancelClicked()
     {
-        Player.Instance.checkNeedShowGiftAtMainMenu();
+        Player.Instance.checkNeedShowGiftAtMainMenu(true);
         SceneLoader.Instance.GotoMainMenu(true);
     }
 

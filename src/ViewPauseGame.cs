@@ -1,5 +1,6 @@
 using AutoGenerator;
 using UnityEngine;
+using UVs.Enums;
 public class ViewPauseGame:ViewBase
 {
     #region implements

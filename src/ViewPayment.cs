@@ -1,4 +1,5 @@
 using UnityEngine;
+using UVs.Enums;
 
 /// <summary>
 /// Payment screen: shows coin, crystal and gem totals. The pay handlers take no action.

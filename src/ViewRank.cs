@@ -1,4 +1,5 @@
 using UnityEngine;
+using UVs.Enums;
 
 public class ViewRank : ViewBase
 {

@@ -1,0 +1,173 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using AutoGenerator;
+using DatabaseExporter;
+using UnityEngine;
+
+/// <summary>
+/// Plays Unity's part of loading a scene: builds the menu and battle scenes from the game's
+/// classes, fills every inspector field (a child object per field) and registers the prefabs.
+/// </summary>
+public static class SceneBuilder
+{
+    public const string BattleScene = "Battle";
+    public const int RankRows = 20;
+
+    public static void Register()
+    {
+        EngineHost.RegisterScene(0, SceneLoader.MainMenuScene, BuildMainMenu);
+        EngineHost.RegisterScene(1, BattleScene, BuildBattle);
+        EngineHost.RegisterPrefab("TreasureWidgetBattle", BuildTreasureWidget);
+        foreach (WeaponData data in DataBaseManager.Instance.WeaponDataRecords)
+        {
+            string model = data.Model;
+            EngineHost.RegisterPrefab(model, () => BuildWeaponModel(model));
+        }
+    }
+
+    static void BuildMainMenu()
+    {
+        GameObject root = new GameObject("UIMainMenuManager");
+        ViewMain main = Child<ViewMain>(root.transform, "ViewMain", false);
+        main.Attributes = new WeaponAttribute[3];
+        for (int i = 0; i < main.Attributes.Length; ++i)
+        {
+            main.Attributes[i] = Button<WeaponAttribute>(main.transform, "Attribute" + i, "OnUpgradeClicked");
+            main.Attributes[i].ValueType = (WeaponValueType)i;
+        }
+        main.Upgrade = Button<BtnWeaponUpgrade>(main.transform, "Upgrade", "OnBtnClicked");
+        main.ShowLevelUpButton = main.Upgrade.gameObject;
+        main.LevelUpButton = main.Attributes[0].gameObject;
+        Wire(main);
+
+        ViewWeaponDisplay display = Child<ViewWeaponDisplay>(root.transform, "ViewWeaponDisplay", false);
+        display.CachedTransfrom = new[] { Child<Transform>(display.transform, "Pivot0"), Child<Transform>(display.transform, "Pivot1") };
+
+        ViewRank rank = Child<ViewRank>(root.transform, "ViewRank", false);
+        Wire(rank);
+        Rows<RankWidget>(rank.GridRoot.transform, RankRows);
+
+        ViewAchievement achievement = Child<ViewAchievement>(root.transform, "ViewAchievement", false);
+        Wire(achievement);
+        Rows<AchieveWidget>(achievement.GridRoot.transform, Enum.GetValues(typeof(AchieveType)).Length);
+
+        Child<ViewLevelSelect>(root.transform, "ViewLevelSelect", false);
+        Child<ViewCoinRecharge>(root.transform, "ViewCoinRecharge", false);
+        Child<ViewBuyTreasureBox>(root.transform, "ViewBuyTreasureBox", false);
+        Child<ViewPayment>(root.transform, "ViewPayment", false);
+
+        Transform boxes = Child<MessageBoxManager>(root.transform, "MessageBoxManager").transform;
+        Child<MsgYesNo>(boxes, "MsgYesNo", false);
+        Child<MsgSuccess>(boxes, "MsgSuccess", false);
+        Child<MsgMoney>(boxes, "MsgMoney", false);
+        Child<ViewGift>(root.transform, "ViewGift");
+        Child<ViewTrailerManager>(root.transform, "ViewTrailerManager");
+        Child<ViewTutorialRoot>(root.transform, "ViewTutorialRoot");
+        root.AddComponent<UIMainMenuManager>();
+    }
+
+    static void BuildBattle()
+    {
+        GameObject root = new GameObject("UIBattleManager");
+        Child<ViewMissionFailed>(root.transform, "ViewMissionFailed", false);
+        Child<ViewPauseGame>(root.transform, "ViewPauseGame", false);
+        Child<ViewTreasureBoxBattle>(root.transform, "ViewTreasureBoxBattle", false);
+        Child<ViewChallengSuccess>(root.transform, "ViewChallengSuccess", false);
+        Transform boxes = Child<MessageBoxManager>(root.transform, "MessageBoxManager").transform;
+        Child<MsgSystemSettingBattle>(boxes, "MsgSystemSettingBattle", false);
+        Child<ScreenBloodEffect>(root.transform, "ScreenBloodEffect").Flash.SetActive(false);
+        UIBattleManager manager = root.AddComponent<UIBattleManager>();
+        Wire(manager);
+        manager.LowHpEffect.SetActive(false);
+    }
+
+    static GameObject BuildTreasureWidget()
+    {
+        GameObject obj = new GameObject("TreasureWidgetBattle");
+        TreasureWidget widget = obj.AddComponent<TreasureWidget>();
+        widget.AnimDelay = obj.AddComponent<AnimationDelay>();
+        widget.AnimDelay.Target = Child<Transform>(obj.transform, "Body").gameObject;
+        widget.Icon = Child<UISprite>(widget.AnimDelay.Target.transform, "Icon");
+        widget.Count = Child<UILabel>(widget.AnimDelay.Target.transform, "Count");
+        return obj;
+    }
+
+    /// <summary>
+    /// A blank placeholder for a weapon's model: an object with a renderer.
+    /// </summary>
+    static GameObject BuildWeaponModel(string model)
+    {
+        GameObject obj = new GameObject(model);
+        obj.AddComponent<Renderer>().material = new Material(Shader.Find("Diffuse"));
+        return obj;
+    }
+
+    static void Rows<T>(Transform grid, int count) where T : Component
+    {
+        for (int i = 0; i < count; ++i)
+        {
+            Child<T>(grid, "Row" + i);
+        }
+    }
+
+    /// <summary>
+    /// A button whose clicks (NGUI's OnClick) go to the handler of the component beside it.
+    /// </summary>
+    static T Button<T>(Transform parent, string name, string handler) where T : Component
+    {
+        T target = Child<T>(parent, name);
+        UIButton button = target.gameObject.AddComponent<UIButton>();
+        MethodInfo method = typeof(T).GetMethod(handler);
+        EventDelegate.Add(button.onClick, () => method.Invoke(target, null));
+        return target;
+    }
+
+    public static T Child<T>(Transform parent, string name, bool active = true) where T : Component
+    {
+        GameObject obj = new GameObject(name);
+        obj.transform.parent = parent;
+        obj.SetActive(active);
+        if (typeof(T) == typeof(Transform))
+            return obj.transform as T;
+        T component = obj.AddComponent<T>();
+        Wire(component);
+        return component;
+    }
+
+    /// <summary>
+    /// Fills each empty inspector field with a new child object: one per field, one element per array.
+    /// </summary>
+    static void Wire(Component component)
+    {
+        foreach (FieldInfo field in component.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+        {
+            if (field.GetValue(component) != null || field.IsDefined(typeof(HideInInspector), true))
+                continue;
+            Type type = field.FieldType.IsArray ? field.FieldType.GetElementType() : field.FieldType;
+            if (type != typeof(GameObject) && !typeof(Component).IsAssignableFrom(type))
+                continue;
+            object value = Make(type, component.transform, field.Name);
+            if (field.FieldType.IsArray)
+            {
+                Array array = Array.CreateInstance(type, 1);
+                array.SetValue(value, 0);
+                value = array;
+            }
+            field.SetValue(component, value);
+        }
+    }
+
+    static object Make(Type type, Transform parent, string name)
+    {
+        GameObject obj = new GameObject(name);
+        obj.transform.parent = parent;
+        if (type == typeof(GameObject))
+            return obj;
+        if (type == typeof(Transform))
+            return obj.transform;
+        Component component = obj.AddComponent(type);
+        Wire(component);
+        return component;
+    }
+}

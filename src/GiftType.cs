@@ -1,0 +1,8 @@
+public enum GiftType
+{
+    None,
+    SWeapon,
+    GodWeapon,
+    VipShow,
+    VipCondition
+}

@@ -1,0 +1,5 @@
+public class LevelArchiveData : SerializeAble
+{
+    public int Level;
+    public int Stars;
+}

@@ -1,0 +1,8 @@
+namespace AutoGenerator
+{
+    public class SceneCfgData
+    {
+        public int Level;
+        public string Name;
+    }
+}

@@ -1,0 +1,13 @@
+namespace AutoGenerator
+{
+    public enum NodeTriggerCondition
+    {
+        ToMainMenu
+    }
+
+    public enum NodeCheckTarget
+    {
+        ShowLevelUpButton,
+        LevelUpButton
+    }
+}

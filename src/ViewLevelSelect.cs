@@ -1,0 +1,19 @@
+using UVs.Enums;
+
+public class ViewLevelSelect : ViewBase
+{
+    public override ViewType TypeDefine
+    {
+        get { return ViewType.LevelSelect; }
+    }
+
+    public void Show(bool fromMain, int level)
+    {
+        ShowView();
+    }
+
+    public void OnCloseClicked()
+    {
+        CloseView();
+    }
+}

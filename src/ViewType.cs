@@ -1,0 +1,18 @@
+namespace UVs.Enums
+{
+    public enum ViewType
+    {
+        Main,
+        WeaponDisplay,
+        LevelSelect,
+        CoinRecharge,
+        Achievement,
+        BuyTreasureBox,
+        Rank,
+        Payment,
+        MissionFailed,
+        PauseGame,
+        TreasureBoxBattle,
+        ChallengSuccess
+    }
+}

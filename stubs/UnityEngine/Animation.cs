@@ -1,0 +1,16 @@
+// Stand-in for Unity's Animation: its AnimationStates (one named "default"); Play only records it.
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine;
+
+public class Animation : Behaviour, IEnumerable
+{
+	readonly List<AnimationState> states = new() { new AnimationState { name = "default" } };
+
+	public bool isPlaying { get; private set; }
+	public AnimationState this[string name] => states.Find(s => s.name == name);
+
+	public void Play() => isPlaying = true;
+	public IEnumerator GetEnumerator() => states.GetEnumerator();
+}

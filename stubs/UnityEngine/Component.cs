@@ -1,0 +1,12 @@
+// Stand-in for Unity's Component: a part of a GameObject.
+namespace UnityEngine;
+
+public class Component : Object
+{
+	public GameObject gameObject { get; internal set; }
+	public Transform transform => gameObject.transform;
+	public override string name { get => gameObject.name; set => gameObject.name = value; }
+
+	public T GetComponent<T>() => gameObject.GetComponent<T>();
+	public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObject.GetComponentsInChildren<T>(includeInactive);
+}
