@@ -81,6 +81,8 @@ public static class Program
         {
             if (!obj.activeInHierarchy)
                 continue;
+            if (obj.GetComponent<ViewBase>() != null || obj.GetComponent<MsgBoxBase>() != null)
+                Console.WriteLine("<" + obj.name + ">");
             UILabel label = obj.GetComponent<UILabel>();
             if (label != null && !string.IsNullOrEmpty(label.text))
                 Console.WriteLine(Path(obj.transform) + ": " + label.text);
