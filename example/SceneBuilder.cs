@@ -29,7 +29,7 @@ public static class SceneBuilder
     static void BuildMainMenu()
     {
         GameObject root = new GameObject("UIMainMenuManager");
-        ViewMain main = Child<ViewMain>(root.transform, "ViewMain", false);
+        ViewMain main = Child<ViewMain>(root.transform, "ViewMain", false, false);
         main.Attributes = new WeaponAttribute[3];
         for (int i = 0; i < main.Attributes.Length; ++i)
         {
@@ -41,15 +41,13 @@ public static class SceneBuilder
         main.LevelUpButton = main.Attributes[0].gameObject;
         Wire(main);
 
-        ViewWeaponDisplay display = Child<ViewWeaponDisplay>(root.transform, "ViewWeaponDisplay", false);
+        ViewWeaponDisplay display = Child<ViewWeaponDisplay>(root.transform, "ViewWeaponDisplay", false, false);
         display.CachedTransfrom = new[] { Child<Transform>(display.transform, "Pivot0"), Child<Transform>(display.transform, "Pivot1") };
 
         ViewRank rank = Child<ViewRank>(root.transform, "ViewRank", false);
-        Wire(rank);
         Rows<RankWidget>(rank.GridRoot.transform, RankRows);
 
         ViewAchievement achievement = Child<ViewAchievement>(root.transform, "ViewAchievement", false);
-        Wire(achievement);
         Rows<AchieveWidget>(achievement.GridRoot.transform, Enum.GetValues(typeof(AchieveType)).Length);
 
         Child<ViewLevelSelect>(root.transform, "ViewLevelSelect", false);
@@ -123,15 +121,13 @@ public static class SceneBuilder
         return target;
     }
 
-    public static T Child<T>(Transform parent, string name, bool active = true) where T : Component
+    /// <summary>
+    /// A child object with a T, its inspector fields filled unless wire is false (the caller fills some first).
+    /// </summary>
+    static T Child<T>(Transform parent, string name, bool active = true, bool wire = true) where T : Component
     {
-        GameObject obj = new GameObject(name);
-        obj.transform.parent = parent;
-        obj.SetActive(active);
-        if (typeof(T) == typeof(Transform))
-            return obj.transform as T;
-        T component = obj.AddComponent<T>();
-        Wire(component);
+        T component = (T)Make(typeof(T), parent, name, wire);
+        component.gameObject.SetActive(active);
         return component;
     }
 
@@ -158,7 +154,7 @@ public static class SceneBuilder
         }
     }
 
-    static object Make(Type type, Transform parent, string name)
+    static object Make(Type type, Transform parent, string name, bool wire = true)
     {
         GameObject obj = new GameObject(name);
         obj.transform.parent = parent;
@@ -167,7 +163,8 @@ public static class SceneBuilder
         if (type == typeof(Transform))
             return obj.transform;
         Component component = obj.AddComponent(type);
-        Wire(component);
+        if (wire)
+            Wire(component);
         return component;
     }
 }
