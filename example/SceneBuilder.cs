@@ -39,6 +39,9 @@ public static class SceneBuilder
         main.Upgrade = Button<BtnWeaponUpgrade>(main.transform, "Upgrade", "OnBtnClicked");
         main.ShowLevelUpButton = main.Upgrade.gameObject;
         main.LevelUpButton = main.Attributes[0].gameObject;
+        main.TutorialBlackSprite = new[] { Highlight(main.transform, "TutorialBlack") };
+        main.ShowLevelUAnimationGameObject = Highlight(main.transform, "TutorialHandUpgrade");
+        main.LevelUpAnimationGameObject = Highlight(main.transform, "TutorialHandAttribute");
         Wire(main);
 
         ViewWeaponDisplay display = Child<ViewWeaponDisplay>(root.transform, "ViewWeaponDisplay", false);
@@ -101,6 +104,16 @@ public static class SceneBuilder
         GameObject obj = new GameObject(model);
         obj.AddComponent<Renderer>().material = new Material(Shader.Find("Diffuse"));
         return obj;
+    }
+
+    /// <summary>
+    /// A tutorial highlight sprite, hidden until the tutorial shows it.
+    /// </summary>
+    static GameObject Highlight(Transform parent, string name)
+    {
+        UISprite sprite = Child<UISprite>(parent, name, false);
+        sprite.spriteName = name;
+        return sprite.gameObject;
     }
 
     static void Rows<T>(Transform grid, int count) where T : Component
