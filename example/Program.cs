@@ -81,16 +81,28 @@ public static class Program
         {
             if (!obj.activeInHierarchy)
                 continue;
+            bool shown = false;
             UILabel label = obj.GetComponent<UILabel>();
             if (label != null && !string.IsNullOrEmpty(label.text))
-                Console.WriteLine(Path(obj.transform) + ": " + label.text);
+                shown = Print(obj, label.text);
             UIButton button = obj.GetComponent<UIButton>();
             if (button != null && !string.IsNullOrEmpty(button.normalSprite))
-                Console.WriteLine(Path(obj.transform) + ": [" + button.normalSprite + "]");
+                shown = Print(obj, "[" + button.normalSprite + "]");
             UISprite sprite = obj.GetComponent<UISprite>();
             if (sprite != null && !string.IsNullOrEmpty(sprite.spriteName))
-                Console.WriteLine(Path(obj.transform) + ": [" + sprite.spriteName + "]");
+                shown = Print(obj, "[" + sprite.spriteName + "]");
+            Renderer model = obj.GetComponent<Renderer>();
+            if (model != null)
+                shown = Print(obj, (model.material.color.Equals(Color.black) ? "<black model>" : "<model>") + " turned " + obj.transform.eulerAngles.y.ToString("0"));
+            if (!shown && obj.transform.childCount == 0 && obj.transform.parent != null)
+                Print(obj, "<shown>");
         }
+    }
+
+    static bool Print(GameObject obj, string text)
+    {
+        Console.WriteLine(Path(obj.transform) + ": " + text);
+        return true;
     }
 
     static string Path(Transform transform)

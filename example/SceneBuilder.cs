@@ -29,7 +29,7 @@ public static class SceneBuilder
     static void BuildMainMenu()
     {
         GameObject root = new GameObject("UIMainMenuManager");
-        ViewMain main = Child<ViewMain>(root.transform, "ViewMain", false);
+        ViewMain main = Child<Transform>(root.transform, "ViewMain", false).gameObject.AddComponent<ViewMain>();
         main.Attributes = new WeaponAttribute[3];
         for (int i = 0; i < main.Attributes.Length; ++i)
         {
@@ -40,8 +40,16 @@ public static class SceneBuilder
         main.ShowLevelUpButton = main.Upgrade.gameObject;
         main.LevelUpButton = main.Attributes[0].gameObject;
         Wire(main);
+        // As in the prefab: the name under its root, the attributes on the upgrade panel, the
+        // weapon to unlock on the unlock face.
+        main.WeaponName.transform.parent = main.WeaponQuality.transform.parent = main.WeaponNameRoot;
+        foreach (WeaponAttribute attribute in main.Attributes)
+            attribute.transform.parent = main.ExpandAnimation.transform;
+        BtnGotoBattle battle = main.GotoBattle;
+        foreach (Transform weapon in new[] { battle.ACannonRoot, battle.ALaserRoot, battle.SCannonRoot, battle.SGunRoot, battle.GodLaserRoot, battle.FinalLaserRoot })
+            weapon.parent = battle.UnlockRoot;
 
-        ViewWeaponDisplay display = Child<ViewWeaponDisplay>(root.transform, "ViewWeaponDisplay", false);
+        ViewWeaponDisplay display = Child<Transform>(root.transform, "ViewWeaponDisplay", false).gameObject.AddComponent<ViewWeaponDisplay>();
         display.CachedTransfrom = new[] { Child<Transform>(display.transform, "Pivot0"), Child<Transform>(display.transform, "Pivot1") };
 
         ViewRank rank = Child<ViewRank>(root.transform, "ViewRank", false);
@@ -51,6 +59,11 @@ public static class SceneBuilder
         ViewAchievement achievement = Child<ViewAchievement>(root.transform, "ViewAchievement", false);
         Wire(achievement);
         Rows<AchieveWidget>(achievement.GridRoot.transform, Enum.GetValues(typeof(AchieveType)).Length);
+        foreach (AchieveWidget row in achievement.GridRoot.GetComponentsInChildren<AchieveWidget>(true))
+        {
+            row.UnclamReward.transform.parent = row.Unclam;
+            row.UnfinishedReward.transform.parent = row.Unachieve;
+        }
 
         Child<ViewLevelSelect>(root.transform, "ViewLevelSelect", false);
         Child<ViewCoinRecharge>(root.transform, "ViewCoinRecharge", false);
