@@ -2,7 +2,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Makes models from prefabs and keeps the ones given back, hidden, to reuse them by name.
+/// Makes models from prefabs and keeps the ones given back, hidden, to reuse them by name; it
+/// outlives scene loads, so ClearAllModelAndEff drops them.
 /// </summary>
 public class ResourceRecycler : MonoBehaviour
 {
@@ -14,6 +15,7 @@ public class ResourceRecycler : MonoBehaviour
             if (_inst == null)
             {
                 _inst = new GameObject("ResourceRecycler").AddComponent<ResourceRecycler>();
+                DontDestroyOnLoad(_inst.gameObject);
             }
             return _inst;
         }
