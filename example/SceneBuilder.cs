@@ -43,6 +43,14 @@ public static class SceneBuilder
         main.ShowLevelUAnimationGameObject = Highlight(main.transform, "TutorialHandUpgrade");
         main.LevelUpAnimationGameObject = Highlight(main.transform, "TutorialHandAttribute");
         Wire(main);
+        // As in the prefab: the name under its root, the attributes on the upgrade panel, the
+        // weapon to unlock on the unlock face.
+        main.WeaponName.transform.parent = main.WeaponQuality.transform.parent = main.WeaponNameRoot;
+        foreach (WeaponAttribute attribute in main.Attributes)
+            attribute.transform.parent = main.ExpandAnimation.transform;
+        BtnGotoBattle battle = main.GotoBattle;
+        foreach (Transform weapon in new[] { battle.ACannonRoot, battle.ALaserRoot, battle.SCannonRoot, battle.SGunRoot, battle.GodLaserRoot, battle.FinalLaserRoot })
+            weapon.parent = battle.UnlockRoot;
 
         ViewWeaponDisplay display = Child<ViewWeaponDisplay>(root.transform, "ViewWeaponDisplay", false, false);
         display.CachedTransfrom = new[] { Child<Transform>(display.transform, "Pivot0"), Child<Transform>(display.transform, "Pivot1") };
@@ -52,6 +60,11 @@ public static class SceneBuilder
 
         ViewAchievement achievement = Child<ViewAchievement>(root.transform, "ViewAchievement", false);
         Rows<AchieveWidget>(achievement.GridRoot.transform, Enum.GetValues(typeof(AchieveType)).Length);
+        foreach (AchieveWidget row in achievement.GridRoot.GetComponentsInChildren<AchieveWidget>(true))
+        {
+            row.UnclamReward.transform.parent = row.Unclam;
+            row.UnfinishedReward.transform.parent = row.Unachieve;
+        }
 
         Child<ViewLevelSelect>(root.transform, "ViewLevelSelect", false);
         Child<ViewCoinRecharge>(root.transform, "ViewCoinRecharge", false);
