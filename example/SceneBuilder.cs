@@ -70,16 +70,24 @@ public static class SceneBuilder
     static void BuildBattle()
     {
         GameObject root = new GameObject("UIBattleManager");
-        Child<ViewMissionFailed>(root.transform, "ViewMissionFailed", false);
-        Child<ViewPauseGame>(root.transform, "ViewPauseGame", false);
-        Child<ViewTreasureBoxBattle>(root.transform, "ViewTreasureBoxBattle", false);
-        Child<ViewChallengSuccess>(root.transform, "ViewChallengSuccess", false);
+        ViewMissionFailed failed = Child<ViewMissionFailed>(root.transform, "ViewMissionFailed", false);
+        failed.ProcLeftPer.transform.parent = failed.body.transform;
+        failed.failedLabelPanel.SetActive(false);
+        ViewPauseGame pause = Child<ViewPauseGame>(root.transform, "ViewPauseGame", false);
+        ViewTreasureBoxBattle box = Child<ViewTreasureBoxBattle>(root.transform, "ViewTreasureBoxBattle", false);
+        ViewChallengSuccess success = Child<ViewChallengSuccess>(root.transform, "ViewChallengSuccess", false);
         Transform boxes = Child<MessageBoxManager>(root.transform, "MessageBoxManager").transform;
-        Child<MsgSystemSettingBattle>(boxes, "MsgSystemSettingBattle", false);
-        Child<ScreenBloodEffect>(root.transform, "ScreenBloodEffect").Flash.SetActive(false);
+        MsgSystemSettingBattle setting = Child<MsgSystemSettingBattle>(boxes, "MsgSystemSettingBattle", false);
+        GameObject flash = Child<ScreenBloodEffect>(root.transform, "ScreenBloodEffect").Flash;
+        flash.SetActive(false);
         UIBattleManager manager = root.AddComponent<UIBattleManager>();
         Wire(manager);
         manager.LowHpEffect.SetActive(false);
+        // Placeholder art, a sprite named after its object, so that the screen shows what is open.
+        foreach (GameObject art in new[] { failed.body, failed.failedLabelPanel, pause.gameObject, success.gameObject, setting.gameObject, box.BtnOpen.gameObject, flash, manager.LowHpEffect, manager.BattleControls })
+            art.AddComponent<UISprite>();
+        foreach (UISprite sprite in root.GetComponentsInChildren<UISprite>(true))
+            sprite.spriteName = sprite.name;
     }
 
     static GameObject BuildTreasureWidget()

@@ -121,7 +121,7 @@ public class Player
 			return;
 		this.Hp = this.Hp - demage;
 		// Advances past every threshold crossed in one hit, e.g. going from 100% to 72% of
-		// PlayerInitHp moves idx from 0 to 4 but plays only one sound.
+		// PlayerInitHp moves idx from 0 to 3 but plays only one sound.
 		while(idx < RoleThreshold.Length && (float)Hp / SceneLoader.PlayerInitHp < RoleThreshold[idx]){
 			this.isEnterWhile = true;
 			idx++;

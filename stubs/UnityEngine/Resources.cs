@@ -16,7 +16,7 @@ public static class Resources
 			}
 		if (typeof(T).IsAssignableFrom(typeof(GameObject)))
 			if (EngineHost.prefabs.TryGetValue(path, out var factory)) return (T)(Object)new GameObject(path, factory);
-		if (typeof(T) == typeof(AudioClip)) return (T)(Object)new AudioClip { name = path };
+		if (typeof(T) == typeof(AudioClip)) return (T)(Object)new AudioClip { name = Path.GetFileName(path) };
 		return null;
 	}
 }
