@@ -7,10 +7,10 @@ using Xunit;
 
 public class BattleTest : GameTest
 {
-    static Player Hero(bool tutorialDone = true)
+    static Player Hero(bool done = true)
     {
         Load(SceneBuilder.BattleScene);
-        if (tutorialDone)
+        if (done)
             Player.Instance.SetLevelStars(0, 1);
         Player.Instance.ResetHp();
         return Player.Instance;
@@ -99,14 +99,15 @@ public class BattleTest : GameTest
         pause.OnResumeClicked();
         Assert.False(pause.IsVisible());
         Assert.True(GameTimer.Instance.DeltaTime > 0);
+        Player.Instance.Coin = 4321;
         pause.OnBackClicked();
         Assert.Equal(GiftType.SWeapon, Player.Instance.needShowGiftType);
         Assert.Equal(SceneLoader.MainMenuScene, Application.loadedLevelName);
-        Assert.True(File.Exists(SaveFile));
+        Assert.Contains("4321", File.ReadAllText(SaveFile));
     }
 
     [Fact]
-    public void TreasureBoxGrantsAtOnceAndOkWaitsForLanding()
+    public void TreasureBoxGrantsAtOnceOkWaitsForLanding()
     {
         Player player = Hero();
         ViewTreasureBoxBattle box = View<ViewTreasureBoxBattle>(ViewType.TreasureBoxBattle);
@@ -170,7 +171,7 @@ public class BattleTest : GameTest
     }
 
     [Fact]
-    public void LotteryAddsEachRewardToItsCounterAndLandsInTurn()
+    public void LotteryAddsEachRewardToItsCounterInTurn()
     {
         Player player = Hero();
         ViewTreasureBoxBattle box = View<ViewTreasureBoxBattle>(ViewType.TreasureBoxBattle);
