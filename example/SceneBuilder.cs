@@ -43,9 +43,10 @@ public static class SceneBuilder
         main.ShowLevelUAnimationGameObject = Highlight(main.transform, "TutorialHandUpgrade");
         main.LevelUpAnimationGameObject = Highlight(main.transform, "TutorialHandAttribute");
         Wire(main);
-        // As in the prefab: the name under its root, the attributes on the upgrade panel, the
-        // weapon to unlock on the unlock face.
+        // As in the prefab: the name under its root, the gift's face on its icon, the attributes on
+        // the upgrade panel, the weapon to unlock on the unlock face.
         main.WeaponName.transform.parent = main.WeaponQuality.transform.parent = main.WeaponNameRoot;
+        main.giftSprite.transform.parent = main.giftLable.transform.parent = main.weaponGiftBtn.transform;
         foreach (WeaponAttribute attribute in main.Attributes)
             attribute.transform.parent = main.ExpandAnimation.transform;
         BtnGotoBattle battle = main.GotoBattle;
@@ -56,10 +57,10 @@ public static class SceneBuilder
         display.CachedTransfrom = new[] { Child<Transform>(display.transform, "Pivot0"), Child<Transform>(display.transform, "Pivot1") };
 
         ViewRank rank = Child<ViewRank>(root.transform, "ViewRank", false);
-        Rows<RankWidget>(rank.GridRoot.transform, RankRows);
+        Rows<RankWidget>(rank.GridRoot.transform, "RankRow", RankRows);
 
         ViewAchievement achievement = Child<ViewAchievement>(root.transform, "ViewAchievement", false);
-        Rows<AchieveWidget>(achievement.GridRoot.transform, Enum.GetValues(typeof(AchieveType)).Length);
+        Rows<AchieveWidget>(achievement.GridRoot.transform, "AchieveRow", Enum.GetValues(typeof(AchieveType)).Length);
         foreach (AchieveWidget row in achievement.GridRoot.GetComponentsInChildren<AchieveWidget>(true))
         {
             row.UnclamReward.transform.parent = row.Unclam;
@@ -135,11 +136,11 @@ public static class SceneBuilder
         return sprite.gameObject;
     }
 
-    static void Rows<T>(Transform grid, int count) where T : Component
+    static void Rows<T>(Transform grid, string name, int count) where T : Component
     {
         for (int i = 0; i < count; ++i)
         {
-            Child<T>(grid, "Row" + i);
+            Child<T>(grid, name + i);
         }
     }
 

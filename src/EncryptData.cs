@@ -35,9 +35,4 @@ public struct EncryptData<T> where T : struct
             return BitConverter.SingleToInt32Bits((float)(object)value);
         return Convert.ToInt64(value);
     }
-
-    public override string ToString()
-    {
-        return ((T)this).ToString();
-    }
 }

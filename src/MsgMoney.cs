@@ -70,8 +70,8 @@ public class MsgMoney : MsgBoxBase
                 Player.Instance.BuyBiggerGodWeaponGift(true);
                 break;
         }
-        Player.Instance.SaveArchive();
         if (OnSuccess != null)
             OnSuccess();
+        Player.Instance.SaveArchive();
     }
 }

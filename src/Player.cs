@@ -540,6 +540,7 @@ public class Player
 		this.Coin = 150;
 		this.AutoAim = 2;
 		this.Aoe = 3;
+		this.LastEquipedWeapon = WeaponID.RB;
 		
 		TreasureBoxArchive = new TreasureBoxData();
 		

@@ -3,6 +3,5 @@ namespace AutoGenerator
     public class SceneCfgData
     {
         public int Level;
-        public string Name;
     }
 }

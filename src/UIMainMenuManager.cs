@@ -19,6 +19,7 @@ public class UIMainMenuManager : UIManagerBase
         base.Start();
         ViewMain view = GetView(ViewType.Main) as ViewMain;
         view.Show();
+        OnCoinAmountChanged();
     }
 
     public override void OnCoinAmountChanged()

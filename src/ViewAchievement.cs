@@ -25,11 +25,6 @@ public class ViewAchievement : ViewBase
         RefreshView(true);
     }
 
-    public void OnCloseClicked()
-    {
-        CloseView();
-    }
-
     /// <summary>
     /// Fills a row per achievement and hides the spare rows; playAnimation replays the opening.
     /// </summary>

@@ -11,9 +11,4 @@ public class ViewBuyTreasureBox : ViewBase
     {
         ShowView();
     }
-
-    public void OnCloseClicked()
-    {
-        CloseView();
-    }
 }

@@ -11,9 +11,4 @@ public class ViewChallengSuccess : ViewBase
     {
         ShowView();
     }
-
-    public void OnCloseClicked()
-    {
-        CloseView();
-    }
 }

@@ -11,9 +11,4 @@ public class ViewCoinRecharge : ViewBase
     {
         ShowView();
     }
-
-    public void OnCloseClicked()
-    {
-        CloseView();
-    }
 }

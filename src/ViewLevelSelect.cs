@@ -11,9 +11,4 @@ public class ViewLevelSelect : ViewBase
     {
         ShowView();
     }
-
-    public void OnCloseClicked()
-    {
-        CloseView();
-    }
 }

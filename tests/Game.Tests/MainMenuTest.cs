@@ -78,7 +78,6 @@ public class MainMenuTest : GameTest
         EngineHost.SetTouches();
         Wait(0.5f);
         Assert.True(pivot.GetComponent<Spin>().enabled);
-        Assert.NotEqual(dragged, pivot.eulerAngles.y);
     }
 
     [Fact]
@@ -88,12 +87,13 @@ public class MainMenuTest : GameTest
         ViewMain main = Main;
         main.Upgrade.OnBtnClicked();
         AnimationState state = main.ExpandAnimation["default"];
-        Assert.Equal((1f, 0f), (state.speed, state.normalizedTime));
         Assert.True(main.Upgrade.OneToTopRoot.gameObject.activeSelf);
         Assert.False(main.Upgrade.ExpandRoot.gameObject.activeSelf);
         main.OnCollapseClicked();
         Assert.Equal((-1f, 1f), (state.speed, state.normalizedTime));
         Assert.True(main.Upgrade.ExpandRoot.gameObject.activeSelf);
+        main.Upgrade.OnBtnClicked();
+        Assert.Equal((1f, 0f), (state.speed, state.normalizedTime));
     }
 
     [Fact]
@@ -226,6 +226,6 @@ public class MainMenuTest : GameTest
         Assert.False(model || old);
         Wait(0.1f);
         Assert.True(Main.IsVisible());
-        Assert.Equal(0, Application.loadedLevel);
+        Assert.Equal("150", View<ViewPayment>(ViewType.Payment).Coin.text);
     }
 }

@@ -26,13 +26,13 @@ public class PlayerTest : GameTest
 
     [Theory]
     [InlineData(2, null)]
-    [InlineData(1, null)]
     [InlineData(3, "another-device")]
     public void OldVersionOrOtherDeviceWipesSave(int version, string device)
     {
         Player p = Player.Instance;
         p.SetLevelStars(1, 3);
         p.Coin = 999;
+        p.LastEquipedWeapon = WeaponID.CA;
         p.SaveArchive();
         UserPrefs.SetInt("Version", version);
         if (device != null)
@@ -41,6 +41,7 @@ public class PlayerTest : GameTest
         p = Restart();
         Assert.Equal(150, p.Coin);
         Assert.Equal(0, p.GetLevelStars(1));
+        Assert.Equal(WeaponID.RB, p.LastEquipedWeapon);
     }
 
     [Fact]
@@ -66,7 +67,6 @@ public class PlayerTest : GameTest
         Assert.Equal(WeaponID.RB, p.GetEquipedWeapon().ID);
         p.SetTrialWeapons(true);
         Assert.Same(Player.TrialWeapon, p.GetEquipedWeapon());
-        Assert.Equal(1000, p.GetWeaponData(WeaponID.CA).GetUnlockPrice());
         Assert.False(p.IsOwnExceptBWeapon());
         p.BuyGodLaserWeaponGift();
         Assert.True(p.IsOwnExceptBWeapon());

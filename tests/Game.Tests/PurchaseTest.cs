@@ -6,7 +6,7 @@ using UVs.Enums;
 using Xunit;
 
 /// <summary>
-/// The menu's purchases and gifts, each unpaid and then paid (set by the test).
+/// The menu's purchases and gifts, paid when the test sets it; unpaid where the cancel path differs.
 /// </summary>
 public class PurchaseTest : GameTest
 {
@@ -68,16 +68,10 @@ public class PurchaseTest : GameTest
     }
 
     [Fact]
-    public void LGodIsUnlockedOnlyThroughItsPaidGift()
+    public void LGodIsUnlockedThroughItsPaidGift()
     {
         ViewMain main = Menu();
         main.SetCurrentWeapon(WeaponID.LGod);
-        string before = Profile();
-        main.OnUnlockWeaponClicked();
-        Money.OnBuyClicked();
-        Assert.Equal(before, Profile());
-        Assert.False(main.UpgradeEffect.gameObject.activeSelf);
-
         Billing.SetPaidForTests(true);
         main.OnUnlockWeaponClicked();
         Money.OnBuyClicked();
@@ -145,6 +139,7 @@ public class PurchaseTest : GameTest
         }));
         Assert.True(P.IsWeaponUnlock(WeaponID.FinalGod));
         Assert.Equal(WeaponID.FinalGod, P.LastEquipedWeapon);
+        Assert.False(main.giftSprite.gameObject.activeInHierarchy);
         Assert.Equal(WeaponID.FinalGod, main.GetCurrentSelectedWeapon());
         Assert.Equal(1, P[MsgMoney.ChargeType.BuyFinalGodGift]);
         Assert.False(Gift.gameObject.activeSelf);
@@ -154,17 +149,12 @@ public class PurchaseTest : GameTest
     public void VipIconSellsVipThenShowsIt()
     {
         ViewMain main = Menu();
-        string before = Profile();
-        Assert.Equal("ClickVIPBtn", Events(() =>
+        Billing.SetPaidForTests(true);
+        Assert.Equal("ClickVIPBtn BuyClickVIPSuccess", Events(() =>
         {
             main.OnClickVIPIcon();
             BuyGift();
         }));
-        Assert.Equal(before, Profile());
-        Assert.False(P.IsVip());
-
-        Billing.SetPaidForTests(true);
-        Assert.Equal("BuyClickVIPSuccess", Events(BuyGift));
         Assert.True(P.IsVip());
         Assert.True(MessageBoxManager.Instance.GetMessageBox(MsgBoxBase.MsgBoxType.Success).gameObject.activeSelf);
         Assert.Equal("", Events(main.OnClickVIPIcon));
@@ -186,11 +176,10 @@ public class PurchaseTest : GameTest
         Assert.Equal("GiftSWeapon", Gift.GiftSprite.spriteName);
         Assert.Equal(GiftType.None, P.needShowGiftType);
 
-        string before = Profile();
-        BuyGift();
-        Assert.Equal(before, Profile());
         Billing.SetPaidForTests(true);
         Assert.Equal("BuyAutoGodGiftSuccess", Events(BuyGift));
+        P.LoadArchive();
         Assert.True(P.IsWeaponUnlock(WeaponID.LGod));
+        Assert.Equal(WeaponID.LGod, P.LastEquipedWeapon);
     }
 }

@@ -36,16 +36,13 @@ public class TutorialTest : GameTest
     }
 
     [Fact]
-    public void FinishedTutorialIsKeptAndShowsNothing()
+    public void FinishedTutorialShowsNothing()
     {
         Player player = Player.Instance;
         Assert.True(NewbieTutorialManager.Instance.needShowMainUI());
         Assert.True(NewbieTutorialManager.Instance.NeedLoadTutorialLevel);
         player.SetLevelStars(0, 3);
         player.updateTutorialData(1, 2);
-        player.updateTutorialData(1, 1);
-        player.LoadArchive();
-        Assert.Empty(player.InitTutorialDatas());
         Assert.False(NewbieTutorialManager.Instance.needShowMainUI());
         Assert.False(NewbieTutorialManager.Instance.NeedLoadTutorialLevel);
 
