@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class Spin : MonoBehaviour
 {
-	public Vector3 rotationsPerSecond = new Vector3(0f, 0.1f, 0f);
+	public Vector3 rotationsPerSecond;
 
 	void Update()
 	{

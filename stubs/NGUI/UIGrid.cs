@@ -10,6 +10,4 @@ public class UIGrid : MonoBehaviour
 		foreach (Transform t in transform) list.Add(t);
 		return list;
 	}
-
-	public void Reposition() { }
 }

@@ -1,5 +1,5 @@
 // Stand-in for NGUI's UILabel: shows a text.
 public class UILabel : UIWidget
 {
-	public string text = "";
+	public string text;
 }

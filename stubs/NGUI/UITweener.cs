@@ -4,10 +4,10 @@ using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
 {
-	public enum Method { Linear, EaseIn, EaseOut, EaseInOut, BounceIn, BounceOut }
+	public enum Method { EaseOut, EaseInOut, BounceOut }
 
 	public float delay;
-	public float duration = 1f;
+	public float duration;
 	public Method method;
 	public List<EventDelegate> onFinished = new();
 	float elapsed;

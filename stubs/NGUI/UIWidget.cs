@@ -1,9 +1,6 @@
-// Stand-in for NGUI's UIWidget: a coloured element.
+// Stand-in for NGUI's UIWidget: an element.
 using UnityEngine;
 
 public class UIWidget : MonoBehaviour
 {
-	public Color color = Color.white;
-
-	public float alpha { get => color.a; set => color.a = value; }
 }

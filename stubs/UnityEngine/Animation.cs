@@ -1,4 +1,4 @@
-// Stand-in for Unity's Animation: its AnimationStates (one named "default"); Play only records it.
+// Stand-in for Unity's Animation: its AnimationStates (one named "default"); Play does nothing.
 using System.Collections;
 using System.Collections.Generic;
 
@@ -8,9 +8,8 @@ public class Animation : Behaviour, IEnumerable
 {
 	readonly List<AnimationState> states = new() { new AnimationState { name = "default" } };
 
-	public bool isPlaying { get; private set; }
 	public AnimationState this[string name] => states.Find(s => s.name == name);
 
-	public void Play() => isPlaying = true;
+	public void Play() { }
 	public IEnumerator GetEnumerator() => states.GetEnumerator();
 }

@@ -4,6 +4,6 @@ namespace UnityEngine;
 public class AnimationState
 {
 	public string name;
-	public float speed = 1f;
+	public float speed;
 	public float normalizedTime;
 }

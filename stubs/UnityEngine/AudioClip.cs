@@ -3,5 +3,5 @@ namespace UnityEngine;
 
 public class AudioClip : Object
 {
-	public float length { get; set; } = 1f;
+	public float length { get; } = 1f;
 }

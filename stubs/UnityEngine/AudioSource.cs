@@ -5,7 +5,6 @@ public class AudioSource : Behaviour
 {
 	public AudioClip clip;
 	public bool loop;
-	public float volume = 1f;
 	bool playing;
 	float startedAt;
 

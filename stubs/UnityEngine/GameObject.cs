@@ -13,8 +13,6 @@ public class GameObject : Object
 	public bool activeSelf { get; private set; } = true;
 	public bool activeInHierarchy => activeSelf && (transform.parent is null || transform.parent.gameObject.activeInHierarchy);
 
-	public GameObject() : this("New Game Object") { }
-
 	public GameObject(string name) : this(name, null) => EngineHost.live.Add(this);
 
 	// With a factory: a prefab template, not live; Instantiate calls the factory.

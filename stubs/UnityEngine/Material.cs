@@ -1,21 +1,9 @@
-// Stand-in for Unity's Material: a shader and a colour.
+// Stand-in for Unity's Material: a colour.
 namespace UnityEngine;
 
 public class Material : Object
 {
-	public Shader shader;
-	public Color color = Color.white;
+	public Color color;
 
-	public Material(Shader shader)
-	{
-		this.shader = shader;
-		name = shader?.name;
-	}
-
-	public Material(Material source)
-	{
-		shader = source.shader;
-		color = source.color;
-		name = source.name;
-	}
+	public Material(Shader shader) { }
 }

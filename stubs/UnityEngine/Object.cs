@@ -1,6 +1,4 @@
 // Stand-in for Unity's Object: a destroyed one equals null, as in Unity.
-using System.Collections.Generic;
-
 namespace UnityEngine;
 
 public class Object
@@ -42,32 +40,11 @@ public class Object
 
 	public static Object Instantiate(Object original)
 	{
-		if (original is not GameObject g) return (Object)original.MemberwiseClone();
-		if (g.factory != null) return g.factory();
-		var copy = new GameObject(g.name);
-		foreach (var c in g.components)
-			if (c is not Transform) copy.AddComponent(c.GetType());
-		return copy;
-	}
-
-	public static T Instantiate<T>(T original) where T : Object => (T)Instantiate((Object)original);
-
-	public static T[] FindObjectsOfType<T>() where T : Object
-	{
-		var r = new List<T>();
-		foreach (var g in EngineHost.live)
-			if (g.activeInHierarchy)
-			{
-				if (g is T t) r.Add(t);
-				foreach (var c in g.components)
-					if (c is T ct) r.Add(ct);
-			}
-		return r.ToArray();
+		return ((GameObject)original).factory();
 	}
 
 	public static void DontDestroyOnLoad(Object o)
 	{
-		if (o is Component c) o = c.gameObject;
-		if (o is not null) o.keepOnLoad = true;
+		o.keepOnLoad = true;
 	}
 }

@@ -7,5 +7,4 @@ public static class Random
 
 	public static void InitState(int seed) => rng = new System.Random(seed);
 	public static int Range(int min, int max) => max <= min ? min : rng.Next(min, max);
-	public static float Range(float min, float max) => min + (float)rng.NextDouble() * (max - min);
 }

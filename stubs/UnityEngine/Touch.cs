@@ -1,7 +1,7 @@
 // Stand-in for Unity's Touch and TouchPhase.
 namespace UnityEngine;
 
-public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+public enum TouchPhase { Moved }
 
 public struct Touch
 {

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine;
 
-public enum Space { World, Self }
+public enum Space { World }
 
 public class Transform : Component, IEnumerable
 {
@@ -16,7 +16,7 @@ public class Transform : Component, IEnumerable
 
 	public Vector3 localPosition { get; set; }
 	public Quaternion localRotation { get; set; }
-	public Vector3 localScale { get; set; } = Vector3.one;
+	public Vector3 localScale { get; set; }
 
 	public Transform parent
 	{
@@ -40,7 +40,6 @@ public class Transform : Component, IEnumerable
 	Vector3 ParentEuler => _parent is null ? Vector3.zero : _parent.eulerAngles;
 	public Vector3 eulerAngles { get => ParentEuler + localEulerAngles; set => localEulerAngles = value - ParentEuler; }
 	public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value.x, value.y, value.z); }
-	public Quaternion rotation { get => Quaternion.Euler(eulerAngles.x, eulerAngles.y, eulerAngles.z); set => eulerAngles = value.eulerAngles; }
 
 	public void Translate(Vector3 translation, Space relativeTo) => position += translation;
 

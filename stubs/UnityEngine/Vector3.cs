@@ -12,30 +12,19 @@ public struct Vector3
 
 	public static Vector3 zero => new(0f, 0f, 0f);
 	public static Vector3 one => new(1f, 1f, 1f);
-	public static Vector3 up => new(0f, 1f, 0f);
-	public static Vector3 forward => new(0f, 0f, 1f);
 
 	public float sqrMagnitude => x * x + y * y + z * z;
 	public float magnitude => (float)Math.Sqrt(sqrMagnitude);
 	public Vector3 normalized => magnitude > 1e-5f ? this / magnitude : zero;
 
 	public static float SqrMagnitude(Vector3 v) => v.sqrMagnitude;
-	public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
 	public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => new(Mathf.Lerp(a.x, b.x, t), Mathf.Lerp(a.y, b.y, t), Mathf.Lerp(a.z, b.z, t));
 
 	public static Vector3 operator +(Vector3 a, Vector3 b) => new(a.x + b.x, a.y + b.y, a.z + b.z);
 	public static Vector3 operator -(Vector3 a, Vector3 b) => new(a.x - b.x, a.y - b.y, a.z - b.z);
-	public static Vector3 operator -(Vector3 a) => new(-a.x, -a.y, -a.z);
 	public static Vector3 operator *(Vector3 a, float d) => new(a.x * d, a.y * d, a.z * d);
-	public static Vector3 operator *(float d, Vector3 a) => a * d;
 	public static Vector3 operator /(Vector3 a, float d) => new(a.x / d, a.y / d, a.z / d);
-	public static bool operator ==(Vector3 a, Vector3 b) => (a - b).sqrMagnitude < 1e-10f;
-	public static bool operator !=(Vector3 a, Vector3 b) => !(a == b);
-
-	public static implicit operator Vector2(Vector3 v) => new(v.x, v.y);
-	public static implicit operator Vector3(Vector2 v) => new(v.x, v.y, 0f);
 
 	public override bool Equals(object o) => o is Vector3 v && v.x == x && v.y == y && v.z == z;
 	public override int GetHashCode() => HashCode.Combine(x, y, z);
-	public override string ToString() => FormattableString.Invariant($"({x:F1}, {y:F1}, {z:F1})");
 }
