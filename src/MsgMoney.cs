@@ -2,7 +2,7 @@ using System;
 
 /// <summary>
 /// The purchase dialog. Buying pays through Billing; once paid it counts the purchase in the
-/// player's payment history, grants the goods, saves, then calls onSuccess. Unpaid or cancelled,
+/// player's payment history, grants the goods, calls onSuccess, then saves. Unpaid or cancelled,
 /// it calls onCancel.
 /// </summary>
 public class MsgMoney : MsgBoxBase
