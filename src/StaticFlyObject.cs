@@ -80,8 +80,9 @@ public class StaticFlyObject : MonoBehaviour {
 	
 	public bool FlyToEnd()
 	{
-		// Arrival radius is about 2.24 units since 5 is a squared distance; a very high speed per
-		// frame could step past that radius and keep flying.
-		return Vector3.SqrMagnitude(gameObject.transform.position - EndPos) < 5f;
+		// Arrival radius is about 2.24 units since 5 is a squared distance; a step that passes the
+		// end point also arrives.
+		return Vector3.SqrMagnitude(gameObject.transform.position - EndPos) < 5f
+			|| Vector3.Dot(EndPos - gameObject.transform.position, CachedDir) <= 0f;
 	}
 }

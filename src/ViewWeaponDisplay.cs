@@ -72,7 +72,7 @@ public class ViewWeaponDisplay : ViewBase {
         var touchCount = Input.touchCount;
         if (touchCount > 0)
         {
-
+            AutoSpin.enabled = false;
             var touch = Input.GetTouch(0);
             if (IsInTouchRange(touch.position))
             {
@@ -98,7 +98,7 @@ public class ViewWeaponDisplay : ViewBase {
 
             // Eases the pivot toward ideaAngle each frame rather than jumping, at a rate set by
             // SmoothSpeed.
-            if (Mathf.Abs(RotateTrans.eulerAngles.x - ideaAngle) > 0.001f)
+            if (Mathf.Abs(Mathf.DeltaAngle(RotateTrans.eulerAngles.y, ideaAngle)) > 0.001f)
             {
                 var euler = RotateTrans.eulerAngles;
                 RotateTrans.eulerAngles = new Vector3(0,

@@ -18,6 +18,7 @@ public struct Vector3
 	public Vector3 normalized => magnitude > 1e-5f ? this / magnitude : zero;
 
 	public static float SqrMagnitude(Vector3 v) => v.sqrMagnitude;
+	public static float Dot(Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
 	public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => new(Mathf.Lerp(a.x, b.x, t), Mathf.Lerp(a.y, b.y, t), Mathf.Lerp(a.z, b.z, t));
 
 	public static Vector3 operator +(Vector3 a, Vector3 b) => new(a.x + b.x, a.y + b.y, a.z + b.z);

@@ -140,6 +140,10 @@ public class BattleTest : GameTest
         Assert.False(shot);
         Assert.False(model.gameObject.activeSelf);
         Assert.Equal(ResourceRecycler.Instance.transform, model.parent);
+        shot = Shot();
+        shot.SetFlyInfo(Vector3.zero, new Vector3(0, 0, 10), 210);
+        Wait(0.1f);
+        Assert.False(shot);
     }
 
     [Fact]
