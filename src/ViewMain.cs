@@ -366,14 +366,13 @@ public class ViewMain : ViewBase
     }
 
     /// <summary>
-    /// Steps forward and wraps to RB once the ID goes past 7, so IDs are assumed to run from 1 to
-    /// 7.
+    /// Steps forward through weapon IDs, wrapping from FinalGod to RB.
     /// </summary>
     public void GetNextWeapon()
     {
         WeaponID id = CachedData.ID;
         ++id;
-        if ((int)id > 7)
+        if (id > WeaponID.FinalGod)
         {
             id = WeaponID.RB;
         }
