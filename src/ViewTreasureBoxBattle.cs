@@ -133,15 +133,11 @@ public class ViewTreasureBoxBattle : ViewBase
 
     private void FillWidget(int idx, TreasureBoxAlgorithm.TreasureType treasureType, int treasureCount, int totalCount)
     {
-        ResourcePaire model = null;
-        TreasureWidget widget = null;
-
-        model = ResourceRecycler.Instance.CreateUIModel("TreasureWidgetBattle", Vector3.zero,
+        ResourcePaire model = ResourceRecycler.Instance.CreateUIModel("TreasureWidgetBattle", Vector3.zero,
             Quaternion.identity, Vector3.one, true, BoxRoot);
-        widget = model.GameObj.GetComponent<TreasureWidget>();
+        TreasureWidget widget = model.GameObj.GetComponent<TreasureWidget>();
         widget.FillData(treasureType, treasureCount);
         ModelList.Add(model);
-        var animation = model.GameObj.GetComponent<TreasureWidget>();
         // Delays are staggered by index: with three rewards the widgets start at 1.5, 1.8 and 2.1
         // seconds, after the 0.8 second box shake.
         widget.AnimDelay.SetDelay(1.5f + idx * 0.3f, false);
