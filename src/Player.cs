@@ -58,7 +58,7 @@ public class Player
 	public int Coin
 	{
 		get{
-			return (int)mCoin;
+			return mCoin;
 		}
 		set{
 			mCoin = value;
@@ -122,7 +122,7 @@ public class Player
 		this.Hp = this.Hp - demage;
 		// Advances past every threshold crossed in one hit, e.g. going from 100% to 72% of
 		// PlayerInitHp moves idx from 0 to 3 but plays only one sound.
-		while(idx < RoleThreshold.Length && (float)Hp / SceneLoader.PlayerInitHp < RoleThreshold[idx]){
+		while(idx < RoleThreshold.Length && Hp / SceneLoader.PlayerInitHp < RoleThreshold[idx]){
 			this.isEnterWhile = true;
 			idx++;
 		}
@@ -254,8 +254,7 @@ public class Player
 		return false;
 	}
 	public static int GetMaxLevelCountByChapter(){
-		List<SceneCfgData> allLevels = DataBaseManager.Instance.SceneCfgDataRecords;
-		return allLevels.Count;
+		return DataBaseManager.Instance.SceneCfgDataRecords.Count;
 	}
 	/// <summary>
 	/// Level 0 and 1 are always open; any other level opens once the previous level has at least
@@ -266,9 +265,7 @@ public class Player
 		if(level == 0) return false;
 		if(level == 1)
 			return false;
-		int preStarCount = 0;
-		preStarCount = GetLevelStars(level - 1);
-		return preStarCount <= 0;
+		return GetLevelStars(level - 1) <= 0;
 	}
 	
 	
@@ -292,12 +289,11 @@ public class Player
 	/// </summary>
 	public WeaponArchiveData GetWeaponData(WeaponID id)
 	{
-		List<WeaponArchiveData> list = WeaponList;
-		for(int i=0; i<list.Count; ++i)
+		for(int i=0; i<WeaponList.Count; ++i)
 		{
-			if(list[i].ID == id)
+			if(WeaponList[i].ID == id)
 			{
-				return list[i];
+				return WeaponList[i];
 			}
 		}
 		
@@ -310,9 +306,8 @@ public class Player
 	/// </summary>
 	private void AddAchieveNotExist()
 	{
-		foreach(AchieveData achieveData in DataBaseManager.Instance.AchieveDataRecords)
+		foreach(AchieveData achieve in DataBaseManager.Instance.AchieveDataRecords)
 		{
-			AchieveData achieve = achieveData;
 			if(Achievements.FindIndex(tmp=> tmp.Type == achieve.Type) < 0)
 				Achievements.Add(new AchieveSaveData{
 					Type = achieve.Type,
@@ -461,11 +456,9 @@ public class Player
 		UserPrefs.SetString("DeviceId", this.DeviceId);
 		UserPrefs.SetString("WeaponList", SerializeAble.SerializeArray(WeaponList.ToArray()));
 		
-		string lastWpName = this.LastEquipedWeapon.ToString();
-		UserPrefs.SetString("LastEquipedWeapon", lastWpName);
+		UserPrefs.SetString("LastEquipedWeapon", this.LastEquipedWeapon.ToString());
 		
-		string lvArchiveStr = SerializeAble.SerializeArray(LevelStartsArchives.ToArray());
-		UserPrefs.SetString("LevelStars", lvArchiveStr);
+		UserPrefs.SetString("LevelStars", SerializeAble.SerializeArray(LevelStartsArchives.ToArray()));
 		
 		SaveArchiveExtendByJalbetra();
 		
