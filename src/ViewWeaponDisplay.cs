@@ -69,8 +69,7 @@ public class ViewWeaponDisplay : ViewBase {
 
     protected void ProcessTouch()
     {
-        var touchCount = Input.touchCount;
-        if (touchCount > 0)
+        if (Input.touchCount > 0)
         {
             AutoSpin.enabled = false;
             var touch = Input.GetTouch(0);
@@ -89,9 +88,8 @@ public class ViewWeaponDisplay : ViewBase {
                     // Pixels become centimetres before applying Sensitivity, so one centimetre of
                     // drag turns 360 degrees at the default regardless of screen density.
                     var cmOffset = OperationController.Convert(cmValue, OperationController.DistanceUnit.Pixels, OperationController.DistanceUnit.Centimeters) * Sensitivity;
-                    var value = -cmOffset;
                     var euler = RotateTrans.eulerAngles;
-                    euler.y = Mathf.Lerp(OperationController.NormalizePitch(euler.y + value), OperationController.NormalizePitch(euler.y + value), Time.deltaTime * 40);
+                    euler.y = Mathf.Lerp(OperationController.NormalizePitch(euler.y - cmOffset), OperationController.NormalizePitch(euler.y - cmOffset), Time.deltaTime * 40);
                     ideaAngle = euler.y;
                 }
             }
