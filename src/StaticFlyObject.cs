@@ -68,9 +68,7 @@ public class StaticFlyObject : MonoBehaviour {
 	{
 		// Uses GameTimer's delta rather than Unity's, so movement follows that timer's pausing or
 		// scaling.
-		Vector3 tmp = CachedDir * Speed * GameTimer.Instance.DeltaTime;
-		
-		transform.Translate(tmp, Space.World);
+		transform.Translate(CachedDir * Speed * GameTimer.Instance.DeltaTime, Space.World);
 		
 		if(FlyToEnd())
 		{
